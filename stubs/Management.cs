@@ -55,8 +55,15 @@ namespace System.Management
 		}
 	}
 	
-	public class ManagementObject(string path)
+	public class ManagementObject
 	{
+		private readonly string path;
+		
+		public ManagementObject(string path)
+		{
+			this.path = path;
+		}
+		
 		public override string ToString()
 		{
 			return path;
