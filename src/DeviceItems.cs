@@ -56,7 +56,7 @@ namespace CynoNo
 			{
 				// Upper-casing makes the DEVICEID and VID_ matches case-insensitive.
 				var dependentProps = (m.ToString())
-					.ToUpper();
+					.ToUpperInvariant();
 				
 				if (dependentProps.Contains(subGet))
 				{

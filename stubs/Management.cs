@@ -1,5 +1,5 @@
-// Stand-in for Windows' WMI off Windows: answers the Win32_USBControllerDevice query from
-// the USB devices that Linux shows under /sys/bus/usb/devices, or the folder USB_DEVICES names.
+// Stand-in for WMI off Windows: answers the Win32_USBControllerDevice query from the USB
+// devices under /sys/bus/usb/devices, or the folder USB_DEVICES names.
 using System.Collections.Generic;
 using System.IO;
 

@@ -22,6 +22,7 @@ public class DeviceItemsTests
 		Device(root + "/1-1", "05f9", "2215", "G1234");
 		Device(root + "/1-2", "046d", "c077", "X1");
 		Environment.SetEnvironmentVariable("USB_DEVICES", root);
+		System.Globalization.CultureInfo.CurrentCulture = new("tr-TR");
 		
 		DeviceItems item = Assert.Single(DeviceItems.QueryDatalogicDevices());
 		Assert.Equal(new[] { "05F9", "2215", "G1234" }, new[] { item.VID, item.PID, item.SN });
