@@ -55,7 +55,7 @@ namespace CynoNo
 			foreach (ManagementObject m in searcher.Get())
 			{
 				// Upper-casing makes the DEVICEID and VID_ matches case-insensitive.
-				var dependentProps = (m.ToString())
+				var dependentProps = m.ToString()
 					.ToUpperInvariant();
 				
 				if (dependentProps.Contains(subGet))
